@@ -112,9 +112,10 @@ namespace DashRunner
         {
             WeMoSwitch wemoSwitch = new WeMoSwitch();
             wemoSwitch.ipAddress = txtWemoIp.Text;
-            // The new state comes from the saved config's binaryState: "0" sends "1", and any
-            // other value sends "0".
-            wemoSwitch.SetState((_config.wemoSwitch.binaryState == "0") ? "1" : "0");
+            // The new state comes from the switch's own binaryState: "0" sends "1", and any other
+            // value sends "0".
+            wemoSwitch.GetStatus();
+            wemoSwitch.ToggleState();
         }
 
         /// <summary>

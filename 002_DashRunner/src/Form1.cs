@@ -86,7 +86,7 @@ namespace DashRunner
 
 			this.tsbUpdate.Visible = false;
 
-			this.dgvButtons.DataSource = _config;
+			this.dgvButtons.DataSource = _config.items;
 
 			_config.configFile = _config.dataDirectory + "config.xml";
 
@@ -157,6 +157,7 @@ namespace DashRunner
 		{
 			if (!this.tmrAutoStart.Enabled) return;
 
+			this.tmrAutoStart.Enabled = false;
 			this.tsbAutoStartCancel.Visible = false;
 			ToggleRunningState(true);
 		}
@@ -387,7 +388,7 @@ namespace DashRunner
 				}
 			}
 
-			double avgMins = ttlMinBetweenLogs / logCount;
+			double avgMins = ttlMinBetweenLogs / (logCount - 1);
 			short avg_Hours = Convert.ToInt16(Math.Truncate(avgMins / 60));
 			this._avgButtonTime = string.Format("{0} Hrs {1} Min", avg_Hours, avgMins - (avg_Hours * 60));
 		}
@@ -816,6 +817,8 @@ namespace DashRunner
 
 					case ("WeMo Switch"):
 						LogEntry(string.Format("Turning WeMo switch {0}", action.wemoState));
+						if (action.wemoState == "Toggle")
+							_config.wemoSwitch.GetStatus();
 						_config.wemoSwitch.SetState(action.wemoState == "On" || (action.wemoState == "Toggle" && _config.wemoSwitch.binaryState == "0") ? "1" : "0");
 						break;
 
@@ -1029,7 +1032,7 @@ namespace DashRunner
 			if (this.dgvButtons.CurrentCell == null)
 				return;
 
-			this._currentDashItem = (DashItem)this.dgvButtons.SelectedRows[0].DataBoundItem;
+			this._currentDashItem = (DashItem)this.dgvButtons.Rows[e.RowIndex].DataBoundItem;
 			UpdateCurrentButtonFromRow();
 		}
 
@@ -1175,8 +1178,8 @@ namespace DashRunner
 			killProc.StartInfo.FileName = string.Format("{0}AppAutoUpdater.exe", AppDomain.CurrentDomain.BaseDirectory);
 			killProc.StartInfo.Arguments = string.Format("\"{0}\" \"{1}\\\" \"{2}\" \"DashRunner\"",
 				fileNameExtract,
-				AppDomain.CurrentDomain.BaseDirectory,
-				Process.GetCurrentProcess().MainModule.FileName);
+				AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/'),
+				Application.ExecutablePath);
 
 			killProc.StartInfo.Verb = "runas";
 			try
