@@ -165,7 +165,7 @@ namespace DashRunner {
         }
 
         private void FinishWizard() {
-            this.Hide();
+            this.DialogResult = DialogResult.OK;
         }
 
         protected override void Dispose(bool disposing) {
