@@ -2,7 +2,7 @@
 # Starts DashRunner under Mono with the stand-in (stubs/StandIn) answering for its devices and
 # web services. Builds first, makes the registry key Config.SaveConfig opens, trusts the
 # stand-in's certificate, starts the stand-in on 127.0.0.1:8080 (WeMo on 127.0.0.1:49153) and
-# points http_proxy at it. Extra arguments go to the stand-in (e.g. --update-dir DIR).
+# points http_proxy at it (addresses of fake-lan's test network, 10.77.0.x, go direct). Extra arguments go to the stand-in (e.g. --update-dir DIR).
 set -eu
 here=$(cd "$(dirname "$0")/.." && pwd)
 dotnet build "$here/DashRunner.sln" -v q -nologo >/dev/null
@@ -11,6 +11,6 @@ cert-sync --user "$here/stubs/certs/standin.crt" >/dev/null
 mono "$here/stubs/StandIn/bin/Debug/net48/StandIn.exe" "$@" &
 standin=$!
 trap 'kill $standin 2>/dev/null' EXIT
-export http_proxy=http://127.0.0.1:8080 https_proxy=http://127.0.0.1:8080 MONO_IOMAP=all
+export http_proxy=http://127.0.0.1:8080 https_proxy=http://127.0.0.1:8080 no_proxy='*10.77.0.*' MONO_IOMAP=all
 cd "$here/002_DashRunner/src/bin/Debug/net48"
 mono DashRunner.exe

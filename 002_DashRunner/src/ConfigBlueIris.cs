@@ -64,12 +64,12 @@ namespace DashRunner
 		{
             CommitFields();
             _config.SaveConfig();
-			this.Dispose();
+			this.Close();
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
-			this.Dispose();
+			this.Close();
 		}
 
         /// <summary>

@@ -132,12 +132,12 @@ namespace DashRunner
 		{
             CommitFields();
             _config.SaveConfig();
-			this.Dispose();
+			this.Close();
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
-			this.Dispose();
+			this.Close();
 		}
 
         private void btnHueOn_Click(object sender, System.EventArgs e)
@@ -161,7 +161,7 @@ namespace DashRunner
             _config.hueBridge.hueUser = "";
             _config.hueBridge.hueBridgeIp = "";
             _config.SaveConfig();
-            this.Dispose();
+            this.Close();
         }
 
         private void ConfigHue_Shown(object sender, System.EventArgs e)

@@ -61,7 +61,7 @@ namespace DashRunner
             // then the form closes.
             _config.nestThermostat = new NestThermostat();
             _config.SaveConfig();
-            this.Dispose();
+            this.Close();
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace DashRunner
 
         private void btnOk_Click(object sender, System.EventArgs e)
         {
-            this.Dispose();
+            this.Close();
         }
 
         private void btnNestAwayOn_Click(object sender, System.EventArgs e)

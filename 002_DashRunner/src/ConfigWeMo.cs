@@ -85,12 +85,12 @@ namespace DashRunner
 		{
             CommitFields();
             _config.SaveConfig();
-			this.Dispose();
+			this.Close();
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
-			this.Dispose();
+			this.Close();
 		}
 
         private void btnWemoOn_Click(object sender, System.EventArgs e)
@@ -136,7 +136,7 @@ namespace DashRunner
             // address is typed.
             _config.wemoSwitch.ipAddress = "";
             _config.SaveConfig();
-            this.Dispose();
+            this.Close();
             
         }
 

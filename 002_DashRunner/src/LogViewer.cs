@@ -29,7 +29,7 @@ namespace DashRunner
 
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{
-			this.Dispose();
+			this.Close();
 		}
 
 		/// <summary>

@@ -248,7 +248,7 @@ namespace DashRunner {
         private void FinishWizard() {
             _scanner.Stop(false);
             _scanner = null;
-            this.Hide();
+            this.DialogResult = DialogResult.OK;
         }
 
         private void btnWizPrev_Click(object sender, EventArgs e) {

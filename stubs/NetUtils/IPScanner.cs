@@ -186,7 +186,8 @@ namespace NetUtils
                     PingReply reply = ping.Send(address, _timeout, buffer, options);
                     if (reply.Status == IPStatus.Success) return reply;
                 }
-                catch (PingException e)
+                // Mono throws a SocketException (not a PingException) for the broadcast address.
+                catch (Exception e)
                 {
                     Trace.WriteLine("NetUtils.IPScanner: ping " + address + " failed: " + e.Message);
                 }

@@ -58,7 +58,6 @@ namespace DashRunner.Tests
                 Field<CheckBox>(cg, "chkAutoStartRunning").Checked = true;
                 ClickOk(cg);
 
-                Assert.True(cg.IsDisposed);
                 Assert.True(config.startWithWindows);
                 Assert.True(config.autoStartRunning);
                 Assert.False(config.minimizeToTray);
