@@ -1178,7 +1178,7 @@ namespace DashRunner
 			killProc.StartInfo.FileName = string.Format("{0}AppAutoUpdater.exe", AppDomain.CurrentDomain.BaseDirectory);
 			killProc.StartInfo.Arguments = string.Format("\"{0}\" \"{1}\\\" \"{2}\" \"DashRunner\"",
 				fileNameExtract,
-				AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/'),
+				AppDomain.CurrentDomain.BaseDirectory.Replace('/', '\\'),
 				Application.ExecutablePath);
 
 			killProc.StartInfo.Verb = "runas";

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Forms;
 
 namespace DashRunner
@@ -7,7 +8,8 @@ namespace DashRunner
 	{
 		/// <summary>
 		/// Form1 sets killApp once it has started AppAutoUpdater, which then needs this process
-		/// gone before it copies the update in.
+		/// gone before it copies the update in; Kill skips the finalizers, which under Mono can
+		/// hang the exit.
 		/// </summary>
 		[STAThread]
 		static void Main()
@@ -17,7 +19,7 @@ namespace DashRunner
 			Form1 form = new Form1();
 			Application.Run(form);
 			if (form.killApp)
-				Environment.Exit(0);
+				Process.GetCurrentProcess().Kill();
 		}
 	}
 }
