@@ -1,39 +1,31 @@
-// NetUtils: a small working replacement for the NetUtils scanner library.
+// NetUtils: a small working replacement for the outside NetUtils scanner library.
 // An inclusive range of IPv4 addresses for IPScanner.Start.
-using System;
 using System.Net;
-using System.Net.Sockets;
 
 namespace NetUtils
 {
-    /// <summary>Inclusive IPv4 range, from Start to End.</summary>
     public class IPScanRange
     {
+        private readonly uint start;
+        private readonly uint end;
+
         public IPScanRange(IPAddress start, IPAddress end)
         {
-            if (start == null) throw new ArgumentNullException("start");
-            if (end == null) throw new ArgumentNullException("end");
-            if (start.AddressFamily != AddressFamily.InterNetwork || end.AddressFamily != AddressFamily.InterNetwork)
-                throw new ArgumentException("Only IPv4 ranges are supported.");
-            if (ToUInt32(start) > ToUInt32(end))
-                throw new ArgumentException("The start address comes after the end address.");
-            Start = start;
-            End = end;
+            this.start = ToUInt32(start);
+            this.end = ToUInt32(end);
         }
 
-        public IPAddress Start { get; private set; }
-        public IPAddress End { get; private set; }
-
-        /// <summary>Number of addresses in the range, both ends included (never zero).</summary>
+        /// <summary>
+        /// Number of addresses, both ends included.
+        /// </summary>
         public ulong Count
         {
-            get { return (ulong)ToUInt32(End) - ToUInt32(Start) + 1; }
+            get { return (ulong)end - start + 1; }
         }
 
-        /// <summary>The address at the given zero-based offset from Start.</summary>
         public IPAddress AddressAt(ulong offset)
         {
-            uint value = (uint)(ToUInt32(Start) + offset);
+            uint value = (uint)(start + offset);
             return new IPAddress(new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value });
         }
 

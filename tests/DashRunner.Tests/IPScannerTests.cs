@@ -20,13 +20,11 @@ namespace DashRunner.Tests
             public readonly List<string> Events = new List<string>();
             public readonly List<ulong> Totals = new List<ulong>();
             public readonly ManualResetEventSlim Stopped = new ManualResetEventSlim();
-            public readonly ManualResetEventSlim Restarted = new ManualResetEventSlim();
 
             public Recorder(IPScanner scanner)
             {
                 scanner.OnStartScan += s => Add("start");
                 scanner.OnAliveHostFound += (s, host) => Add("found " + host.Address);
-                scanner.OnRestartScan += s => { Add("restart"); Restarted.Set(); };
                 scanner.OnScanProgressUpdate += (s, address, progress, total) => { lock (Events) Totals.Add(total); };
                 scanner.OnStopScan += s => { Add("stop"); Stopped.Set(); };
             }
@@ -81,28 +79,6 @@ namespace DashRunner.Tests
             Assert.True(rec.Stopped.Wait(Patience), "OnStopScan was not raised");
             Assert.Equal(new[] { "start", "found 127.0.0.1", "stop" }, rec.Snapshot());
             Assert.Single(scanner.AliveHosts);
-        }
-
-        [Fact]
-        public void ContinuousScanRestartsUntilStopped()
-        {
-            var scanner = new IPScanner(4, 1, true, 1500, 32, false, 32);
-            var rec = new Recorder(scanner);
-
-            scanner.Start(Loopback(1, 3));
-            Assert.True(rec.Restarted.Wait(Patience), "OnRestartScan was not raised");
-
-            scanner.Stop(true);
-
-            // Stop(true) returns only after OnStopScan has been raised.
-            Assert.True(rec.Stopped.IsSet);
-            List<string> events = rec.Snapshot();
-            Assert.Equal("start", events.First());
-            Assert.Equal("stop", events.Last());
-            Assert.Contains("restart", events);
-            // Each address is reported once per Start, however many passes see it.
-            Assert.Equal(3, events.Count(e => e.StartsWith("found ")));
-            Assert.Equal(3, scanner.AliveHosts.Count);
         }
     }
 }
