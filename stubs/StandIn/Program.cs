@@ -7,7 +7,7 @@ namespace StandIn
 {
     public static class Program
     {
-        const string Usage = "usage: StandIn [--address A] [--port N] [--wemo A:P|off] [--bi-user U] [--bi-password P] [--update-dir DIR] [--cert FILE.pfx]";
+        const string Usage = "usage: StandIn [--address A] [--port N] [--wemo A:P] [--bi-user U] [--bi-password P] [--update-dir DIR]";
 
         public static int Main(string[] args)
         {
@@ -30,11 +30,6 @@ namespace StandIn
                         case "--address": options.Address = v; break;
                         case "--port": options.Port = int.Parse(v); break;
                         case "--wemo":
-                            if (v == "off")
-                            {
-                                options.WemoAddress = null;
-                                break;
-                            }
                             int colon = v.LastIndexOf(':');
                             if (colon <= 0)
                                 throw new ArgumentException("--wemo wants ADDRESS:PORT");
@@ -44,7 +39,6 @@ namespace StandIn
                         case "--bi-user": options.BlueIrisUser = v; break;
                         case "--bi-password": options.BlueIrisPassword = v; break;
                         case "--update-dir": options.UpdateDir = v; break;
-                        case "--cert": options.CertPath = v; break;
                         default: throw new ArgumentException("unknown option " + a);
                     }
                 }

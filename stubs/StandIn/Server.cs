@@ -27,8 +27,6 @@ namespace StandIn
         public string BlueIrisPassword = "secret";
         /// <summary>Folder zipped for /drupdate.zip; null gives 404.</summary>
         public string UpdateDir = null;
-        /// <summary>PKCS#12 file with an empty password; null looks for standin.pfx beside the assembly.</summary>
-        public string CertPath = null;
         /// <summary>Where the one-line-per-request log goes; null means Console.Out.</summary>
         public TextWriter Log = null;
     }
@@ -123,14 +121,8 @@ namespace StandIn
 
         X509Certificate2 LoadCertificate()
         {
-            string path = options.CertPath;
-            if (string.IsNullOrEmpty(path))
-            {
-                string dir = System.IO.Path.GetDirectoryName(typeof(Server).Assembly.Location);
-                path = System.IO.Path.Combine(dir, "standin.pfx");
-                if (!File.Exists(path))
-                    path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standin.pfx");
-            }
+            // standin.pfx (empty password) is copied beside the assembly by the build.
+            string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(Server).Assembly.Location), "standin.pfx");
             if (!File.Exists(path))
             {
                 Console.Error.WriteLine("StandIn: no certificate at " + path + ", CONNECT will fail");
