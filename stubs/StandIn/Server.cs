@@ -121,8 +121,8 @@ namespace StandIn
 
         X509Certificate2 LoadCertificate()
         {
-            // standin.pfx (empty password) is copied beside the assembly by the build.
-            string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(Server).Assembly.Location), "standin.pfx");
+            // standin.pfx (empty password) is copied into the program's folder by the build.
+            string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standin.pfx");
             if (!File.Exists(path))
             {
                 Console.Error.WriteLine("StandIn: no certificate at " + path + ", CONNECT will fail");
