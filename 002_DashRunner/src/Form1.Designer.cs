@@ -255,6 +255,8 @@ namespace DashRunner
 			// 
 			// statusStrip1
 			// 
+			this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.lblStatus});
 			this.statusStrip1.Location = new System.Drawing.Point(0, 521);
 			this.statusStrip1.Name = "statusStrip1";
 			this.statusStrip1.Size = new System.Drawing.Size(827, 22);

@@ -159,7 +159,7 @@ namespace DashRunner
 
 			this.tmrAutoStart.Enabled = false;
 			this.tsbAutoStartCancel.Visible = false;
-			ToggleRunningState(true);
+			tsbStart_Click(sender, e);
 		}
 
 		private void Form1_Shown(object sender, EventArgs e)
@@ -901,7 +901,7 @@ namespace DashRunner
 			{
 				seq = 1,
 				description = "Example",
-				hueType = "Run a Program",
+				actionType = "Run a Program",
 				actCommand = "notepad.exe"
 			});
 
@@ -959,7 +959,7 @@ namespace DashRunner
 			{
 				seq = 1,
 				description = "Example",
-				hueType = "Run a Program",
+				actionType = "Run a Program",
 				actCommand = "notepad.exe"
 			});
 
