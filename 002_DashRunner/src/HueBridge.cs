@@ -108,11 +108,11 @@ namespace DashRunner
             {
                 sURL.Append(string.Format("groups/{0}/action", da.hueItemId));
             }
-            // A scene is applied through the group action URL with the scene id both in the path
-            // and in the "scene" field of the body.
+            // A scene is recalled through group 0's action URL with the scene id in the "scene"
+            // field of the body.
             if (da.hueType == "Scene")
             {
-                sURL.Append(string.Format("groups/{0}/action", da.hueItemId));
+                sURL.Append("groups/0/action");
             }
 
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(sURL.ToString());

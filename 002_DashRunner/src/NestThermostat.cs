@@ -297,8 +297,9 @@ namespace DashRunner
         // utility call to set the state of away/home
         public void SetAwayState(bool isAway)
         {
-            // A request is skipped only when the cached state is already away and away is
-            // requested again. Asking for home always sends a PUT.
+            // A request is skipped only when the cached state (read by GetStatus or set by a
+            // successful PUT) is already away and away is requested again. Asking for home always
+            // sends a PUT.
             if (this.away == "away")
             {
                 if (isAway == true)
@@ -335,6 +336,7 @@ namespace DashRunner
                     string responseString = streamReader.ReadToEnd();
                     lastResponse = responseString;
                 }
+                this.away = isAway ? "away" : "home";
 
             }
             catch (Exception e)

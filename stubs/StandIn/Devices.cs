@@ -1,5 +1,6 @@
 // StandIn: a stand-in for the devices and services DashRunner talks to, which cannot be had here.
-// This file holds their in-memory state and answers requests by path (the host is ignored):
+// This file holds their in-memory state (Hue users and Nest tokens optionally kept in a file)
+// and answers requests by path (the host is ignored):
 // Hue bridge (/api), WeMo switch (/setup.xml, /upnp/control/basicevent1), Blue Iris (/json),
 // IFTTT Maker (/trigger/...), Nest (/oauth2/access_token, /structures, /devices/thermostats),
 // updates (/releasenotes.txt, /drupdate.zip); any other path is echoed back.
@@ -73,6 +74,19 @@ namespace StandIn
         public Devices(Options options)
         {
             this.options = options;
+            if (options.KeepFile != null && File.Exists(options.KeepFile))
+            {
+                JObject kept = JObject.Parse(File.ReadAllText(options.KeepFile));
+                HueUsers.UnionWith(kept["hue"].Values<string>());
+                NestTokens.UnionWith(kept["nest"].Values<string>());
+            }
+        }
+
+        /// <summary>Writes the Hue users and Nest tokens to Options.KeepFile, when one is set.</summary>
+        void Keep()
+        {
+            if (options.KeepFile != null)
+                File.WriteAllText(options.KeepFile, new JObject { ["hue"] = new JArray(HueUsers), ["nest"] = new JArray(NestTokens) }.ToString());
         }
 
         public Response Handle(Request req)
@@ -141,6 +155,7 @@ namespace StandIn
                     return HueError(5, "/", "invalid/missing parameters in body");
                 string user = RandomHex(16);
                 HueUsers.Add(user);
+                Keep();
                 return Json(200, new JArray(new JObject { ["success"] = new JObject { ["username"] = user } }));
             }
             string address = "/" + string.Join("/", seg.Skip(2));
@@ -388,6 +403,7 @@ namespace StandIn
                 return Json(400, new JObject { ["error"] = "invalid_request" });
             string token = "c." + RandomHex(24);
             NestTokens.Add(token);
+            Keep();
             return Json(200, new JObject { ["access_token"] = token, ["expires_in"] = 315360000 });
         }
 

@@ -7,7 +7,7 @@ namespace StandIn
 {
     public static class Program
     {
-        const string Usage = "usage: StandIn [--address A] [--port N] [--wemo A:P] [--bi-user U] [--bi-password P] [--update-dir DIR]";
+        const string Usage = "usage: StandIn [--address A] [--port N] [--wemo A:P] [--bi-user U] [--bi-password P] [--update-dir DIR] [--keep FILE]";
 
         public static int Main(string[] args)
         {
@@ -39,6 +39,7 @@ namespace StandIn
                         case "--bi-user": options.BlueIrisUser = v; break;
                         case "--bi-password": options.BlueIrisPassword = v; break;
                         case "--update-dir": options.UpdateDir = v; break;
+                        case "--keep": options.KeepFile = v; break;
                         default: throw new ArgumentException("unknown option " + a);
                     }
                 }

@@ -27,6 +27,8 @@ namespace StandIn
         public string BlueIrisPassword = "secret";
         /// <summary>Folder zipped for /drupdate.zip; null gives 404.</summary>
         public string UpdateDir = null;
+        /// <summary>File that keeps registered Hue users and issued Nest tokens across restarts; null keeps them in memory only.</summary>
+        public string KeepFile = null;
         /// <summary>Where the one-line-per-request log goes; null means Console.Out.</summary>
         public TextWriter Log = null;
     }

@@ -24,6 +24,14 @@ namespace DashRunner.Tests
             bridge.HueCommand(new DashAction() { hueType = "Light", hueItemId = "2", hueState = "Toggle" });
             Assert.Equal("Off", bridge.GetHueState(on));
 
+            // a scene is recalled through group 0 and turns the scene's lights on
+            lock (StandInHost.Server.Devices)
+                foreach (string id in new[] { "1", "2" })
+                    StandInHost.Server.Devices.HueLights[id]["state"]["on"] = false;
+            bridge.HueCommand(new DashAction() { hueType = "Scene", hueItemId = "abc123", hueState = "On" });
+            lock (StandInHost.Server.Devices)
+                Assert.All(new[] { "1", "2" }, id => Assert.True((bool)StandInHost.Server.Devices.HueLights[id]["state"]["on"]));
+
             HueBridge stranger = new HueBridge() { hueBridgeIp = StandInHost.Address, hueUser = "nobody" };
             stranger.BuildHueItemLists("lights");
             Assert.Empty(stranger.lights);
@@ -101,6 +109,14 @@ namespace DashRunner.Tests
             Assert.Equal(70, nest.targetTemperature);
             Assert.Equal(77, nest.target_temperature_high_f);
             Assert.Equal("home", nest.away);
+
+            // away read by GetStatus, then home and away again: both send their PUT
+            nest.SetAwayState(true);
+            nest.GetStatus();
+            nest.SetAwayState(false);
+            nest.SetAwayState(true);
+            lock (StandInHost.Server.Devices)
+                Assert.Equal("away", (string)StandInHost.Server.Devices.NestStructures["s1"]["away"]);
         }
     }
 }
