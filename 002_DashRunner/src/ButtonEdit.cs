@@ -410,7 +410,7 @@ namespace DashRunner
         private void btnAddAction_Click(object sender, System.EventArgs e)
         {
             DashAction da = new DashAction();
-            // The constructor leaves the program fields null, which ValidateActions cannot read.
+            // The constructor leaves the program fields null, so they are set empty here.
             da.actCommand = "";
             da.actParameters = "";
             da.actWorkingPath = "";

@@ -85,11 +85,13 @@ namespace DashRunner
                 // Passing false means no exception when the entry is absent.
                 runOnBoot.DeleteValue("DashRunner", false);
             }
+            runOnBoot.Close();
 
             // validate all actions
+            validationErrors = "";
             foreach (var button in items)
             {
-                validationErrors = button.ValidateActions();
+                validationErrors += button.ValidateActions();
             }
 
             try

@@ -95,24 +95,20 @@ namespace DashRunner
             if (highest != null)
                 highest.seq = da.seq;
             da.seq -= 1;
-            // Reorders by press number text joined with seq text, so ordering is by string, not
-            // number. For example, group 1 seq 10 gives "110", which sorts before group 1 seq 2
-            // ("12").
-            this.actions = actions.OrderBy(o => o.fireOnPress.ToString() + o.seq).ToList();
+            // Reorders by press number, then by seq within each press group.
+            this.actions = actions.OrderBy(o => o.fireOnPress).ThenBy(o => o.seq).ToList();
         }
 
         public void MoveActionDown(DashAction da)
         {
-            // The upper bound is the count of every action on the button, not the size of this
-            // press group. The last action in a small group can therefore still move down past the
-            // group's end.
-            if (da.seq == this.actions.Count)
+            // The last action of its press group stays where it is.
+            if (da.seq == GetNexSeq(da.fireOnPress) - 1)
                 return;
             DashAction first = actions.FirstOrDefault(a => a.fireOnPress == da.fireOnPress && a.seq == da.seq + 1);
             if (first != null)
                 first.seq = da.seq;
             da.seq += 1;
-            this.actions = actions.OrderBy(o => o.fireOnPress.ToString() + o.seq).ToList();
+            this.actions = actions.OrderBy(o => o.fireOnPress).ThenBy(o => o.seq).ToList();
         }
 
         /// <summary>
@@ -154,8 +150,8 @@ namespace DashRunner
         }
 
         /// <summary>
-        /// Returns one line per problem found, or an empty string when all actions pass. Any action
-        /// field read here that is null throws.
+        /// Returns one line per problem found, or an empty string when all actions pass. A null
+        /// command counts as missing; any other action field read here that is null throws.
         /// </summary>
         public string ValidateActions()
         {
@@ -166,7 +162,7 @@ namespace DashRunner
                 switch (da.actionType)
                 {
                     case "Run a Program":
-                        if (da.actCommand.Length == 0)
+                        if (String.IsNullOrEmpty(da.actCommand))
                             sb.AppendLine(String.Format("{0}, Seq {1}: >> Command missing!", name, da.seq));
                         break;
                     case "Send Email":

@@ -155,16 +155,28 @@ namespace DashRunner.Tests
             di.actions.Add(new DashAction() { seq = 2, actionType = "Pause", pauseSeconds = 0 });
             di.actions.Add(new DashAction() { seq = 3, actionType = "Hue Lighting", hueType = "Light", hueItemId = "", hueState = "Set Color", hueGamut = "" });
             di.actions.Add(new DashAction() { seq = 4, actionType = "Hue Lighting", hueType = "Scene", hueItemId = "" });
+            di.actions.Add(new DashAction() { seq = 5 });
             string[] problems = di.ValidateActions().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(new[] {
                 "Btn, Seq 1: >> Command missing!",
                 "Btn, Seq 2: >> Pause is set to zero seconds!",
                 "Btn, Seq 3: No Hue item selected!",
-                "Btn, Seq 3: >> Missing Hue color!" }, problems);
+                "Btn, Seq 3: >> Missing Hue color!",
+                "Btn, Seq 5: >> Command missing!" }, problems);
 
             DashItem ok = new DashItem("74-C2-46-00-00-04");
             ok.actions.Add(new DashAction() { actCommand = "/bin/true" });
             Assert.Equal("", ok.ValidateActions());
+
+            // a save keeps the problems of every button, not just the last one's
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            Config config = new Config() { configFile = dir + "config.xml", dataDirectory = dir };
+            config.items.Add(di);
+            config.items.Add(ok);
+            config.SaveConfig();
+            Assert.Equal(di.ValidateActions(), config.validationErrors);
+            Directory.Delete(dir, true);
         }
 
         [Fact]
