@@ -333,9 +333,9 @@ namespace DashRunner
 				}
 
 				if (string.Compare(localVersion, _drVersion) > 0)
-					this.tsbUpdate.Visible = true;
+					e.Result = true;
 				else
-					this.tsbUpdate.Visible = false;
+					e.Result = false;
 			}
 
 			try
@@ -348,6 +348,7 @@ namespace DashRunner
 		private void bwUpdateSystemInfo_WorkCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			this.lblStatus.Text = "";
+			this.tsbUpdate.Visible = e.Error == null && (e.Result as bool?) == true;
 		}
 
 		private void bwAvgTime_DoWork(object sender, DoWorkEventArgs e)
@@ -557,13 +558,15 @@ namespace DashRunner
 
 				foreach (DashItem di in _config.items)
 				{
-					if (!di.enabled || di.macAddress.StartsWith("00-00-00-00-") || DateTime.Now < di.ignoreUntil)
+					if (!this._isRunning || !di.enabled || di.macAddress.StartsWith("00-00-00-00-") || DateTime.Now < di.ignoreUntil)
 						continue;
 
 					this._processingItem = di;
 					var task = PingAndUpdateNodeAsync(p);
 					await Task.WhenAll(task);
 				}
+				p.Dispose();
+				await Task.Delay(100);
 
 			} while (this._isRunning == true);
 		}
@@ -602,11 +605,10 @@ namespace DashRunner
 				_config.SaveConfig();
 
 			XmlSerializer xSer = new XmlSerializer(typeof(Config));
-			FileStream xStream = new FileStream(_config.configFile, FileMode.Open);
-			_config = (Config)xSer.Deserialize(xStream);
+			using (FileStream xStream = new FileStream(_config.configFile, FileMode.Open))
+				_config = (Config)xSer.Deserialize(xStream);
 			_config.dataDirectory = tmpLocalDataDirectory;
 			_config.configFile = _config.dataDirectory + "config.xml";
-			xStream.Close();
 
 			_config.LoadCleanup();
 
@@ -640,10 +642,13 @@ namespace DashRunner
 			
 			DataGridViewRow macMatch = dgvButtons.Rows.Cast<DataGridViewRow>()
 				.Where(r => r.Cells["macAddressDataGridViewTextBoxColumn"].Value.ToString().Equals(di.macAddress))
-			    .First();
+			    .FirstOrDefault();
 
 			if (macMatch == null)
+			{
 				UpdateCurrentButtonFromRow();
+				return;
+			}
 			
 			rowToChange = macMatch.Index;
 			dgvButtons.Rows[rowToChange].Selected = true;
@@ -1191,6 +1196,7 @@ namespace DashRunner
 			{
 				MessageBox.Show("Problem updating program!" + Environment.NewLine + ex.Message, "Update Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				this.UseWaitCursor = false;
+				return;
 			}
 
 			Dispose();

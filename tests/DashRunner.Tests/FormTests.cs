@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -92,6 +93,23 @@ namespace DashRunner.Tests
                 Assert.Equal("1 Hrs 45 Min", Field(form, "_avgButtonTime"));
             });
             File.Delete(log);
+        }
+
+        // Job D7: while every button is inside its ignore window the watch loop gives the window back.
+        [Fact]
+        public void ProcessingWaitsWhileNoButtonIsDue()
+        {
+            WithForm(form =>
+            {
+                FormConfig.items.Add(new DashItem("AA-BB-CC-DD-EE-01") { ipAddress = "127.0.0.1", enabled = true, ignoreUntil = DateTime.Now.AddHours(1) });
+                Stopwatch watch = Stopwatch.StartNew();
+                using (new System.Threading.Timer(_ => SetField(form, "_isRunning", false), null, 5000, Timeout.Infinite))
+                    Call(form, "ToggleRunningState", true);
+                Assert.True(watch.ElapsedMilliseconds < 5000, "the watch loop held the UI thread");
+                Call(form, "ToggleRunningState", false);
+                long stopped = watch.ElapsedMilliseconds;
+                PumpUntil(() => watch.ElapsedMilliseconds > stopped + 500);
+            });
         }
 
         // Job D6: a simulated press runs one step of every type against the stand-in.
