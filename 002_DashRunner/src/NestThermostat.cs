@@ -193,52 +193,56 @@ namespace DashRunner
             if (this.authState.Length == 0)
                 return;
 
-            // The structure is fetched lazily, only once, and reused on later refreshes.
-            if (this.structureId.Length == 0)
-                this.GetStructure();
-
-            // Checked again because GetStructure returns without setting anything when there is no
-            // access token.
-            if (this.structureId.Length == 0)
-                return;
-
-            string statusResult = "";
-            using (WebClient wc = new WebClient())
+            try
             {
-                statusResult = wc.DownloadString(string.Format("https://developer-api.nest.com/structures/{0}?auth={1}", this.structureId, accessToken));
+                // The structure is fetched lazily, only once, and reused on later refreshes.
+                if (this.structureId.Length == 0)
+                    this.GetStructure();
 
-                dynamic statusVals = JsonConvert.DeserializeObject(statusResult);
-                this.name = statusVals.name;
-                // Flattens the JSON thermostats array to its bare text, so a one-entry array
-                // ["t1"] becomes t1, which is then used directly in the device URL.
-                this.thermostatId = statusVals.thermostats.ToString().Replace(Environment.NewLine, "").Replace("[", "").Replace("]", "").Replace(" ", "").Replace("\"", "");
-                this.away = statusVals.away;
-                using (WebClient wc2 = new WebClient())
+                // Checked again because GetStructure returns without setting anything when there is no
+                // access token.
+                if (this.structureId.Length == 0)
+                    return;
+
+                string statusResult = "";
+                using (WebClient wc = new WebClient())
                 {
-                    statusResult = wc2.DownloadString(string.Format("https://developer-api.nest.com/devices/thermostats/{0}?auth={1}", this.thermostatId, accessToken));
-                    
-                    statusVals = JsonConvert.DeserializeObject(statusResult);
-                    // Humidity goes through Convert.ToInt16. The other numeric fields rely on the
-                    // dynamic conversion to Int16, and a missing field gives 0.
-                    this.humidity = (statusVals.humidity != null) ? Convert.ToInt16(statusVals.humidity) : (Int16)0;
-                    this.ambientTemperature = (statusVals.ambient_temperature_f != null) ? statusVals.ambient_temperature_f : (Int16)0;
-                    this.targetTemperature = (statusVals.target_temperature_f != null) ? statusVals.target_temperature_f : (Int16)0;
-                    this.target_temperature_low_f = (statusVals.target_temperature_low_f != null) ? statusVals.target_temperature_low_f : (Int16)0;
-                    this.target_temperature_high_f = (statusVals.target_temperature_high_f != null) ? statusVals.target_temperature_high_f : (Int16)0;
-                    this.hvac_state = (statusVals.hvac_state != null) ? statusVals.hvac_state : "off";
-                    // A missing mode is treated as cool, so SetTargetTemperature takes the
-                    // single-target path.
-                    this.hvac_mode = (statusVals.hvac_mode != null) ? statusVals.hvac_mode : "cool";
-                    this.statusSummary = string.Format("Name: {0}, Away: {1}, Target Temp: {2}, Ambient Temp: {3}, Humidity {4}", this.name, this.away, this.targetTemperature, this.ambientTemperature, this.humidity);
+                    statusResult = wc.DownloadString(string.Format("https://developer-api.nest.com/structures/{0}?auth={1}", this.structureId, accessToken));
 
+                    dynamic statusVals = JsonConvert.DeserializeObject(statusResult);
+                    this.name = statusVals.name;
+                    // Flattens the JSON thermostats array to its bare text, so a one-entry array
+                    // ["t1"] becomes t1, which is then used directly in the device URL.
+                    this.thermostatId = statusVals.thermostats.ToString().Replace(Environment.NewLine, "").Replace("[", "").Replace("]", "").Replace(" ", "").Replace("\"", "");
+                    this.away = statusVals.away;
+                    using (WebClient wc2 = new WebClient())
+                    {
+                        statusResult = wc2.DownloadString(string.Format("https://developer-api.nest.com/devices/thermostats/{0}?auth={1}", this.thermostatId, accessToken));
+
+                        statusVals = JsonConvert.DeserializeObject(statusResult);
+                        // Humidity goes through Convert.ToInt16. The other numeric fields rely on the
+                        // dynamic conversion to Int16, and a missing field gives 0.
+                        this.humidity = (statusVals.humidity != null) ? Convert.ToInt16(statusVals.humidity) : (Int16)0;
+                        this.ambientTemperature = (statusVals.ambient_temperature_f != null) ? statusVals.ambient_temperature_f : (Int16)0;
+                        this.targetTemperature = (statusVals.target_temperature_f != null) ? statusVals.target_temperature_f : (Int16)0;
+                        this.target_temperature_low_f = (statusVals.target_temperature_low_f != null) ? statusVals.target_temperature_low_f : (Int16)0;
+                        this.target_temperature_high_f = (statusVals.target_temperature_high_f != null) ? statusVals.target_temperature_high_f : (Int16)0;
+                        this.hvac_state = (statusVals.hvac_state != null) ? statusVals.hvac_state : "off";
+                        // A missing mode is treated as cool, so SetTargetTemperature takes the
+                        // single-target path.
+                        this.hvac_mode = (statusVals.hvac_mode != null) ? statusVals.hvac_mode : "cool";
+                        this.statusSummary = string.Format("Name: {0}, Away: {1}, Target Temp: {2}, Ambient Temp: {3}, Humidity {4}", this.name, this.away, this.targetTemperature, this.ambientTemperature, this.humidity);
+
+
+                    }
 
                 }
-                
             }
-
-
-
-
+            catch (Exception e)
+            {
+                // Reported the way Get reports its failures.
+                lastError = string.Format("ERROR: {0}", e.Message);
+            }
         }
 
         // utility call to change the stat HVAC temp

@@ -76,6 +76,8 @@ namespace DashRunner
             catch (WebException ex)
             {
                 lastError = ex.Message;
+                if (ex.Response != null)
+                    ex.Response.Close();
             }
         }
     }

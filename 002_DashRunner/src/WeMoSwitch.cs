@@ -101,6 +101,7 @@ namespace DashRunner
         public void SetState(string BinaryState)
         {
             // get the ball rolling
+            lastError = "";
 
             HttpWebRequest httpWReq =
             WebRequest.Create(String.Format("http://{0}:{1}/upnp/control/basicevent1", ipAddress, port)) as HttpWebRequest;
@@ -167,6 +168,8 @@ namespace DashRunner
                 // The response fields keep the previous call's values when this happens, so check
                 // lastError as well.
                 lastError = ex.Message;
+                if (ex.Response != null)
+                    ex.Response.Close();
             }
         }
     }

@@ -145,6 +145,7 @@ namespace DashRunner {
             string statusError = "";
             try {
                 _nest.GetStatus();
+                statusError = _nest.lastError;
             } catch (Exception ex) {
                 statusError = ex.Message;
             }

@@ -47,6 +47,12 @@ namespace DashRunner.Tests
             wemo.ToggleState();
             wemo.GetStatus();
             Assert.Equal("0", wemo.binaryState);
+
+            // a refused state leaves its error, and the next good call clears it
+            wemo.SetState("2");
+            Assert.NotEqual("", wemo.lastError);
+            wemo.SetState("1");
+            Assert.Equal("", wemo.lastError);
         }
 
         [Fact]
@@ -117,6 +123,11 @@ namespace DashRunner.Tests
             nest.SetAwayState(true);
             lock (StandInHost.Server.Devices)
                 Assert.Equal("away", (string)StandInHost.Server.Devices.NestStructures["s1"]["away"]);
+
+            // a refused token is reported in lastError instead of thrown
+            NestThermostat revoked = new NestThermostat() { authState = "state2", accessToken = "revoked" };
+            revoked.GetStatus();
+            Assert.StartsWith("ERROR:", revoked.lastError);
         }
     }
 }
