@@ -104,9 +104,10 @@ namespace DashRunner {
             lblScanOutcome.Visible = true;
             lblScanComp2.Visible = true;
             // -1 means no Belkin host, 0 means the already stored address matched, and 1 means a
-            // different switch was found. Each match overwrites it, so the last matching host
-            // decides.
+            // different switch was found. A new switch is not undone by the stored one, and of two
+            // new switches the last one decides.
             int result = -1;
+            string storedIp = _wemoIp;
             progBarScan.Value = 0;
             int count = 0;
             int percent;
@@ -127,14 +128,14 @@ namespace DashRunner {
                     if (match != null && match.macMfg == "Belkin International Inc.") {
                         wemo = new WeMoSwitch() { ipAddress = ip };
                         wemo.GetStatus();
-                        if (_wemoIp == ip) {
-                            result = 0;
+                        if (storedIp == ip) {
+                            result = Math.Max(result, 0);
                         } else {
-                            result = 1;
-                            // An empty model description stops the scan of any remaining hosts.
+                            // A host with an empty model description is not taken as a switch.
                             if (wemo.modelDescription.Length == 0) {
-                                break;
+                                continue;
                             }
+                            result = 1;
                             _wemoIp = wemo.ipAddress;
                             txtWeMoModel.Text = wemo.modelDescription;
                             txtWeMoName.Text = wemo.name;
