@@ -53,7 +53,12 @@ namespace AppAutoUpdater
                 var processlist = from pr in Process.GetProcesses() where pr.ProcessName.ToUpper() == _processName select pr;
                 foreach (var process in processlist)
                 {
-                    process.Kill();
+                    // A process of another user, or one that has already exited, is left as it is.
+                    try
+                    {
+                        process.Kill();
+                    }
+                    catch (Exception) { }
                 }
                 // Kill does not wait for the process to exit, so this pause gives it time to
                 // release its files before they are overwritten.
