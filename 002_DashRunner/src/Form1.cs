@@ -332,10 +332,7 @@ namespace DashRunner
 					localVersion = r.ReadLine();
 				}
 
-				if (string.Compare(localVersion, _drVersion) > 0)
-					e.Result = true;
-				else
-					e.Result = false;
+				e.Result = string.Compare(localVersion, _drVersion) > 0;
 			}
 
 			try

@@ -142,17 +142,12 @@ namespace DashRunner {
             }
             lblPinStatus.Visible = false;
 
-            string statusError = "";
-            try {
-                _nest.GetStatus();
-                statusError = _nest.lastError;
-            } catch (Exception ex) {
-                statusError = ex.Message;
-            }
-            if (statusError.Length == 0) {
+            // GetStatus reports a failure in lastError, which was cleared before the token request.
+            _nest.GetStatus();
+            if (_nest.lastError.Length == 0) {
                 lblFinish.Text = "Your Nest thermostat is connected:";
             } else {
-                lblFinish.Text = "Connected to Nest, but the thermostat status could not be read: " + statusError;
+                lblFinish.Text = "Connected to Nest, but the thermostat status could not be read: " + _nest.lastError;
             }
             txtNestName.Text = _nest.name;
             txtNestAmbient.Text = _nest.ambientTemperature.ToString();
