@@ -13,5 +13,5 @@ mono "$here/stubs/StandIn/bin/Debug/net48/StandIn.exe" --keep "$here/stubs/Stand
 standin=$!
 trap 'kill $standin 2>/dev/null' EXIT
 export http_proxy=http://127.0.0.1:8080 https_proxy=http://127.0.0.1:8080 no_proxy='*10.77.0.*' MONO_IOMAP=all
-cd "$here/002_DashRunner/src/bin/Debug/net48"
+cd "$here/DashRunner/bin/Debug/net48"
 mono DashRunner.exe
