@@ -129,13 +129,13 @@ namespace DashRunner
                 }
 
                 var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-                var aHtmlText = "";
+                var response = "";
                 using (StreamReader streamReader = new StreamReader(httpResponse.GetResponseStream()))
                 {
-                    aHtmlText = streamReader.ReadToEnd();
+                    response = streamReader.ReadToEnd();
                 }
 
-                dynamic data = JsonConvert.DeserializeObject(aHtmlText);
+                dynamic data = JsonConvert.DeserializeObject(response);
                 if (data == null)
                     return false;
 
@@ -160,7 +160,7 @@ namespace DashRunner
                 }
 
                 // Like Login, the result rests on the text "success" appearing in the reply.
-                return aHtmlText.Contains("success");
+                return response.Contains("success");
             }
             catch
             {
@@ -213,18 +213,18 @@ namespace DashRunner
             }
 
             var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-            var aHtmlText = "";
+            var response = "";
             using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
             {
-                aHtmlText = streamReader.ReadToEnd();
+                response = streamReader.ReadToEnd();
             }
 
-            dynamic data = JsonConvert.DeserializeObject(aHtmlText);
+            dynamic data = JsonConvert.DeserializeObject(response);
 
             // Success is judged by the substring "success" anywhere in the reply, not by a parsed
             // field; data is only read on this branch, so a failed login leaves name, version and
             // lists as they were.
-            if (aHtmlText.Contains("success"))
+            if (response.Contains("success"))
             {
                 tmp = data.data.ToString();
                 // The key "system name" holds a space, so it is renamed before parsing to let the

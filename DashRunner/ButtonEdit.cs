@@ -414,7 +414,7 @@ namespace DashRunner
             da.actCommand = "";
             da.actParameters = "";
             da.actWorkingPath = "";
-            da.seq = _dashItem.GetNexSeq(da.fireOnPress);
+            da.seq = _dashItem.GetNextSeq(da.fireOnPress);
             _dashItem.actions.Add(da);
             RefreshActionList(da);
         }
@@ -463,7 +463,7 @@ namespace DashRunner
             if (!CanWrite()) return;
             int fireOnPress = (int)numFireOnPress.Value;
             if (fireOnPress == _currentAction.fireOnPress) return;
-            _currentAction.seq = _dashItem.GetNexSeq(fireOnPress);
+            _currentAction.seq = _dashItem.GetNextSeq(fireOnPress);
             _currentAction.fireOnPress = fireOnPress;
             RefreshCurrentRow();
         }

@@ -91,9 +91,9 @@ namespace DashRunner
                 return;
             // Swaps positions with the action one step earlier in the same press group. If no
             // action holds that seq, only this one moves, which can leave a gap.
-            DashAction highest = actions.FirstOrDefault(a => a.fireOnPress == da.fireOnPress && a.seq == da.seq - 1);
-            if (highest != null)
-                highest.seq = da.seq;
+            DashAction previous = actions.FirstOrDefault(a => a.fireOnPress == da.fireOnPress && a.seq == da.seq - 1);
+            if (previous != null)
+                previous.seq = da.seq;
             da.seq -= 1;
             // Reorders by press number, then by seq within each press group.
             this.actions = actions.OrderBy(o => o.fireOnPress).ThenBy(o => o.seq).ToList();
@@ -102,11 +102,11 @@ namespace DashRunner
         public void MoveActionDown(DashAction da)
         {
             // The last action of its press group stays where it is.
-            if (da.seq == GetNexSeq(da.fireOnPress) - 1)
+            if (da.seq == GetNextSeq(da.fireOnPress) - 1)
                 return;
-            DashAction first = actions.FirstOrDefault(a => a.fireOnPress == da.fireOnPress && a.seq == da.seq + 1);
-            if (first != null)
-                first.seq = da.seq;
+            DashAction next = actions.FirstOrDefault(a => a.fireOnPress == da.fireOnPress && a.seq == da.seq + 1);
+            if (next != null)
+                next.seq = da.seq;
             da.seq += 1;
             this.actions = actions.OrderBy(o => o.fireOnPress).ThenBy(o => o.seq).ToList();
         }
@@ -114,7 +114,7 @@ namespace DashRunner
         /// <summary>
         /// Returns one past the highest seq used in press group fireNo. An empty group gives 1.
         /// </summary>
-        public int GetNexSeq(int fireNo)
+        public int GetNextSeq(int fireNo)
         {
             int seq = 0;
             foreach (DashAction da in this.actions)

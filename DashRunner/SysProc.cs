@@ -119,7 +119,7 @@ namespace DashRunner
         /// <summary>
         /// Reads macmanufacturers.csv beside the program: one "AA-BB-CC,Maker name" a line.
         /// </summary>
-        public static List<MacLookup> BuildMacManfacturerList()
+        public static List<MacLookup> BuildMacManufacturerList()
         {
             List<MacLookup> macList = new List<MacLookup>();
             foreach (string line in File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "macmanufacturers.csv")))

@@ -62,7 +62,7 @@ namespace DashRunner {
             tcWiz.Appearance = TabAppearance.FlatButtons;
             tcWiz.ItemSize = new Size(0, 1);
             tcWiz.SizeMode = TabSizeMode.Fixed;
-            _macList = SysProc.BuildMacManfacturerList();
+            _macList = SysProc.BuildMacManufacturerList();
             _scanner = new NetUtils.IPScanner(64, 2, false, 1500, 32, false, 32);
             _scanner.OnAliveHostFound += _scanner_OnAliveHostFound;
             _scanner.OnStartScan += _scanner_OnStartScan;

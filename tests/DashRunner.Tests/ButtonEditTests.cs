@@ -44,7 +44,7 @@ namespace DashRunner.Tests
             ButtonEdit be = OpenEditor(di);
             try
             {
-                int expectedSeq = di.GetNexSeq(1);
+                int expectedSeq = di.GetNextSeq(1);
                 Call(be, "btnAddAction_Click");
                 Assert.Equal(2, di.actions.Count);
                 DashAction added = di.actions[1];

@@ -134,9 +134,9 @@ namespace DashRunner.Tests
             di.RenumberSequences();
             Assert.Equal(new[] { "a1", "b2", "c3", "x1" },
                 di.actions.OrderBy(a => a.fireOnPress).ThenBy(a => a.seq).Select(a => a.description + a.seq));
-            Assert.Equal(4, di.GetNexSeq(1));
-            Assert.Equal(2, di.GetNexSeq(2));
-            Assert.Equal(1, di.GetNexSeq(3));
+            Assert.Equal(4, di.GetNextSeq(1));
+            Assert.Equal(2, di.GetNextSeq(2));
+            Assert.Equal(1, di.GetNextSeq(3));
 
             DashAction c = di.actions.First(a => a.description == "c");
             di.MoveActionUp(c);
@@ -186,7 +186,7 @@ namespace DashRunner.Tests
             Assert.Equal("Lamp", SysProc.GetJsonValue("{\"name\":\"Lamp\",\"state\":{\"on\":true}}", "name"));
             Assert.Equal("", SysProc.GetJsonValue("{\"state\":{}}", "name"));
             Assert.Equal("secret", SysProc.DecodeFrom64("c2VjcmV0"));
-            Assert.Contains(SysProc.BuildMacManfacturerList(), m => m.macPrefix == "74-C2-46" && m.macMfg == "Amazon Technologies Inc.");
+            Assert.Contains(SysProc.BuildMacManufacturerList(), m => m.macPrefix == "74-C2-46" && m.macMfg == "Amazon Technologies Inc.");
             Assert.Equal("", SysProc.GetMacAddress("127.0.0.1"));
         }
 
