@@ -112,8 +112,8 @@ namespace AppAutoUpdater
                 count += 1;
                 // Blank lines count in the total but not in count, so the bar can stop short of
                 // 100. For example, with 4 lines and 1 blank, it ends at 3/4*100 = 75.
-                double dValue = (double)count / (double)fileList.GetLength(0) * 100;
-                progBarMain.Value = (int)((short)dValue);
+                double dValue = (double)count / fileList.GetLength(0) * 100;
+                progBarMain.Value = (int)dValue;
 
                 // Without a list, GetFiles already returns full paths and the prefix is empty.
                 // List lines are relative to the source folder. Only the file name is kept for the

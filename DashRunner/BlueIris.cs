@@ -241,16 +241,14 @@ namespace DashRunner
                 JArray jsonArray = (JArray)data.profiles;
                 foreach (var token in jsonArray.ToArray())
                 {
-                    string value = (string)token;
-                    this.profiles.Add(value);
+                    this.profiles.Add((string)token);
                 }
 
                 jsonArray = (JArray)data.schedules;
 
                 foreach (var token in jsonArray.ToArray())
                 {
-                    string value = (string)token;
-                    this.schedules.Add(value);
+                    this.schedules.Add((string)token);
                 }
 
                 return true;

@@ -559,8 +559,7 @@ namespace DashRunner
 						continue;
 
 					this._processingItem = di;
-					var task = PingAndUpdateNodeAsync(p);
-					await Task.WhenAll(task);
+					await PingAndUpdateNodeAsync(p);
 				}
 				p.Dispose();
 				await Task.Delay(100);
@@ -635,8 +634,6 @@ namespace DashRunner
 
 		private void SetCurrentRow(DashItem di)
 		{
-			int rowToChange = -1;
-			
 			DataGridViewRow macMatch = dgvButtons.Rows.Cast<DataGridViewRow>()
 				.Where(r => r.Cells["macAddressDataGridViewTextBoxColumn"].Value.ToString().Equals(di.macAddress))
 			    .FirstOrDefault();
@@ -647,8 +644,7 @@ namespace DashRunner
 				return;
 			}
 			
-			rowToChange = macMatch.Index;
-			dgvButtons.Rows[rowToChange].Selected = true;
+			macMatch.Selected = true;
 		}
 
 		private void UpdateCurrentButtonFromRow()
@@ -743,7 +739,6 @@ namespace DashRunner
 
 			foreach (var action in di.actions)
 			{
-				Predicate<String> biPred = null;
 				if (action.fireOnPress != di.lastPressNumber)
 					continue;
 
@@ -800,7 +795,7 @@ namespace DashRunner
 						}
 
 						if (action.biCommand == "Set Profile")
-							_config.blueIris.Command("status", "profile", _config.blueIris.profiles.FindIndex(biPred = x => x.StartsWith(action.biItemId)).ToString(), true);
+							_config.blueIris.Command("status", "profile", _config.blueIris.profiles.FindIndex(x => x.StartsWith(action.biItemId)).ToString(), true);
 						else if (action.biCommand == "Trigger Camera")
 							_config.blueIris.Command("trigger", "camera", action.biItemId, true);
 						else if (action.biCommand == "Set Schedule" && action.biItemId.Length > 0)
@@ -862,7 +857,7 @@ namespace DashRunner
 
 		private void DashButtonFindNewIpAddresses()
 		{
-			if (_config.items.Where((i) =>{return i.enabled;}).Count() == 0)
+			if (_config.items.Where(i => i.enabled).Count() == 0)
 			{
 				MessageBox.Show("Please add /enable at least one Dash Button.", "No Active Dash Buttons", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
@@ -1013,7 +1008,7 @@ namespace DashRunner
 
 		private void tsbStart_Click(object sender, EventArgs e)
 		{
-			if (_config.items.Where((i) =>{ return i.enabled && !i.macAddress.StartsWith("00-00-00-00-"); } ).Count() == 0)
+			if (_config.items.Where(i => i.enabled && !i.macAddress.StartsWith("00-00-00-00-")).Count() == 0)
 			{
 				MessageBox.Show("Please add /enable at least one Dash Button.", "No Active Dash Buttons", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;

@@ -176,7 +176,7 @@ namespace DashRunner
             var httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
             using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
             {
-                var result = streamReader.ReadToEnd();
+                streamReader.ReadToEnd();
             }
         }
 

@@ -70,8 +70,7 @@ namespace DashRunner {
 
                 HttpWebResponse httpResponse = (HttpWebResponse)req.GetResponse ();
                 using (StreamReader streamReader = new StreamReader (httpResponse.GetResponseStream ())) {
-                    var result = streamReader.ReadToEnd ();
-                    lastResponse = result;
+                    lastResponse = streamReader.ReadToEnd ();
                 }
             }
             catch (Exception ex) {

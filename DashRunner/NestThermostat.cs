@@ -127,10 +127,9 @@ namespace DashRunner
                 WebResponse response = request.GetResponse();
                 Stream responseStream = response.GetResponseStream();
                 StreamReader readStream = new StreamReader(responseStream, Encoding.UTF8);
-                string strResult = readStream.ReadToEnd();
+                strResponse = readStream.ReadToEnd();
                 response.Close();
                 readStream.Close();
-                strResponse = strResult;
 
             }
             catch (Exception e)
@@ -284,8 +283,7 @@ namespace DashRunner
                 HttpWebResponse webResponse = (HttpWebResponse)wr.GetResponse();
                 using (StreamReader streamReader = new StreamReader(webResponse.GetResponseStream()))
                 {
-                    string responseString = streamReader.ReadToEnd();
-                    lastResponse = responseString;
+                    lastResponse = streamReader.ReadToEnd();
                 }
 
             }
@@ -337,8 +335,7 @@ namespace DashRunner
                 HttpWebResponse webResponse = (HttpWebResponse)wr.GetResponse();
                 using (StreamReader streamReader = new StreamReader(webResponse.GetResponseStream()))
                 {
-                    string responseString = streamReader.ReadToEnd();
-                    lastResponse = responseString;
+                    lastResponse = streamReader.ReadToEnd();
                 }
                 this.away = isAway ? "away" : "home";
 

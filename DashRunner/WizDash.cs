@@ -110,23 +110,20 @@ namespace DashRunner {
             string storedIp = _wemoIp;
             progBarScan.Value = 0;
             int count = 0;
-            int percent;
-            MacLookup match;
-            WeMoSwitch wemo;
             foreach (string ip in _aliveIps) {
                 count++;
                 // _aliveIps is non-empty inside the loop, so there is no division by zero. For
                 // example, host 3 of 12 gives 25.
-                percent = 100 * count / _aliveIps.Count;
+                int percent = 100 * count / _aliveIps.Count;
                 progBarScan.Value = percent;
                 string mac = SysProc.GetMacAddress(ip).ToUpper();
                 // Shorter strings are skipped before Substring(0, 8) can run on them.
                 if (mac.Length >= 10) {
                     // The first 8 characters must equal macPrefix exactly, so both must use the
                     // same case and separators.
-                    match = _macList.FirstOrDefault(m => m.macPrefix == mac.Substring(0, 8));
+                    MacLookup match = _macList.FirstOrDefault(m => m.macPrefix == mac.Substring(0, 8));
                     if (match != null && match.macMfg == "Belkin International Inc.") {
-                        wemo = new WeMoSwitch() { ipAddress = ip };
+                        WeMoSwitch wemo = new WeMoSwitch() { ipAddress = ip };
                         wemo.GetStatus();
                         if (storedIp == ip) {
                             result = Math.Max(result, 0);

@@ -110,16 +110,14 @@ namespace DashRunner {
             _dashMac = "";
             progBarScan.Value = 0;
             int count = 0;
-            int percent;
-            MacLookup match;
             foreach (string ip in _aliveIps) {
                 count++;
-                percent = 100 * count / _aliveIps.Count;
+                int percent = 100 * count / _aliveIps.Count;
                 progBarScan.Value = percent;
                 string mac = SysProc.GetMacAddress(ip).ToUpper();
                 // Shorter strings are skipped before Substring(0, 8) can run on them.
                 if (mac.Length >= 10) {
-                    match = _macList.FirstOrDefault(m => m.macPrefix == mac.Substring(0, 8));
+                    MacLookup match = _macList.FirstOrDefault(m => m.macPrefix == mac.Substring(0, 8));
                     if (match != null && match.macMfg == "Amazon Technologies Inc." &&
                         !_items.Any(i => string.Equals(i.macAddress, mac, StringComparison.OrdinalIgnoreCase))) {
                         _dashIp = ip;
