@@ -7,7 +7,7 @@ namespace DashRunner.Tests
 {
     public class AppAutoUpdaterTests
     {
-        // Job A1: the files named in autoupdate.txt are copied, an unlisted one is not, and the
+        // The files named in autoupdate.txt are copied, an unlisted one is not, and the
         // updater relaunches the program it was given and ends by itself.
         [Fact]
         public void CopiesListedFilesAndRelaunches()

@@ -10,7 +10,7 @@ using Xunit;
 namespace DashRunner.Tests
 {
     /// <summary>
-    /// Jobs of the main window, through the real Form1 (its data folder's config.xml is set aside
+    /// The main window, through the real Form1 (its data folder's config.xml is set aside
     /// for each test and put back).
     /// </summary>
     public class FormTests
@@ -56,7 +56,7 @@ namespace DashRunner.Tests
             return done();
         }
 
-        // Job D1: no config.xml yet; Form1 writes one and binds the buttons it reads back.
+        // No config.xml yet; Form1 writes one and binds the buttons it reads back.
         [Fact]
         public void FirstStartWritesAndLoadsConfig()
         {
@@ -68,7 +68,7 @@ namespace DashRunner.Tests
             });
         }
 
-        // Job D16, first half: newer release notes on the download server show "Update Available".
+        // Newer release notes on the download server show "Update Available".
         [Fact]
         public void NewerReleaseNotesShowUpdate()
         {
@@ -95,7 +95,7 @@ namespace DashRunner.Tests
             File.Delete(log);
         }
 
-        // Job D7: while every button is inside its ignore window the watch loop gives the window back.
+        // While every button is inside its ignore window the watch loop gives the window back.
         [Fact]
         public void ProcessingWaitsWhileNoButtonIsDue()
         {
@@ -112,7 +112,7 @@ namespace DashRunner.Tests
             });
         }
 
-        // Job D6: a simulated press runs one step of every type against the stand-in.
+        // A simulated press runs one step of every type against the stand-in.
         [Fact]
         public void TestRunRunsEveryStepType()
         {
